@@ -101,8 +101,11 @@ public class MobileCarController : CarController
         else
             gearDownInput = false;
 
-        // The target gear always equals the current gear, so this controller never asks for a
-        // shift.
+        // One gear up or down per call while exactly one gear button is held.
         targetGear = drivetrain.gear;
+        if (gearUpInput && !gearDownInput)
+            targetGear = drivetrain.gear + 1;
+        else if (gearDownInput && !gearUpInput)
+            targetGear = drivetrain.gear - 1;
     }
 }
