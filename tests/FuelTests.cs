@@ -88,12 +88,14 @@ public class FuelTests
 		PlayerLoop.Run (100);
 		fuel.ClickRefuel ();
 		PlayerLoop.Run (80 - PlayerLoop.frameTime);
-		Assert.Equal (new[] { "show" }, requests);
+		Assert.Single (requests);
 		PlayerLoop.Frame ();
 		Assert.Equal (new[] { "show", "load False" }, requests);
-		PlayerLoop.Run (69 + PlayerLoop.frameTime);
+		PlayerLoop.Run (69);
 		fuel.ClickRefuel ();
-		PlayerLoop.Run (111);
+		PlayerLoop.Run (111 - PlayerLoop.frameTime);
+		Assert.Equal (3, requests.Count);
+		PlayerLoop.Frame ();
 		Assert.Equal (new[] { "show", "load False", "show", "load False" }, requests);
 	}
 
