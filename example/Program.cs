@@ -70,8 +70,8 @@ static class Program
 			case "wait" when float.TryParse (arg, out var seconds):
 				PlayerLoop.Run (seconds);
 				return true;
-			case "click" when typeof (FuelScript).GetMethod (arg, Type.EmptyTypes)?.DeclaringType == typeof (FuelScript):
-				typeof (FuelScript).GetMethod (arg, Type.EmptyTypes).Invoke (scene.fuel, null);
+			case "click" when typeof (FuelScript).GetMethod (arg, Type.EmptyTypes) is var click && click?.DeclaringType == typeof (FuelScript):
+				click.Invoke (scene.fuel, null);
 				return true;
 			case "key" when Enum.TryParse (arg, out KeyCode key):
 				Input.keyDown = key;
