@@ -31,7 +31,8 @@ public class CarTests
 	[Fact]
 	public void PedalAndGearButtonsDriveBothCars ()
 	{
-		foreach (var button in new[] { "throttle", "brake", "handbrake", "gearUp" })
+		var held = new[] { "throttle", "brake", "handbrake", "gearUp" };
+		foreach (var button in held)
 			scene.Hold (button, true);
 		PlayerLoop.Frame ();
 		PlayerLoop.Frame ();
@@ -39,7 +40,7 @@ public class CarTests
 		scene.Hold ("gearDown", true);
 		PlayerLoop.Frame ();
 		Expect (1, 2);
-		foreach (var button in new[] { "throttle", "brake", "handbrake", "gearUp" })
+		foreach (var button in held)
 			scene.Hold (button, false);
 		PlayerLoop.Frame ();
 		Expect (0, 1);
