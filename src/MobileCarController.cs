@@ -20,14 +20,12 @@ public class MobileCarController : CarController
         steerInput = 0;
         startEngineInput = false;
 
-        int isControllerButtonOrNot = 0;
-
         // The saved "controller" setting picks the steering source: 0 buttons, 1 tilt, 2 or 3
         // joystick. Any other value leaves steering centred. A missing key reads as 0, so buttons
         // are the default.
-        isControllerButtonOrNot = PlayerPrefs.GetInt("controller", 0);
+        int controllerType = PlayerPrefs.GetInt("controller", 0);
 
-        if (isControllerButtonOrNot == 0)
+        if (controllerType == 0)
         {
             // Left is checked first, so holding both buttons steers left. The clamp yields 1, so
             // button steering is always full lock, -1 or 1.
@@ -41,13 +39,13 @@ public class MobileCarController : CarController
             }
         }
 
-        else if (isControllerButtonOrNot == 1)
+        else if (controllerType == 1)
         {
             // Clamping the tilt x-axis keeps a hard tilt from going past full lock.
             steerInput = Mathf.Clamp(Input.acceleration.x, -1f, 1f);
         }
 
-        else if (isControllerButtonOrNot == 2 || isControllerButtonOrNot == 3)
+        else if (controllerType == 2 || controllerType == 3)
         {
             // Searched by name on every call. A "Cars Collection" object with a StartGame
             // component must be in the scene, or this throws.
