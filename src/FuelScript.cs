@@ -8,7 +8,7 @@ public class FuelScript : MonoBehaviour
     public Text videoAds;
     public GameObject dialogCanvas, exitCanvas, reward;
     private float timeLeft = 150;
-    private float adsTemp = 150;
+    private float fullTank = 150;
     private GameObject TextHelp = null;
     
 	void Awake ()
@@ -37,8 +37,8 @@ public class FuelScript : MonoBehaviour
 		AdmobAd.Instance().ShowInterstitialAd();
 		Time.timeScale = 1;
 		dialogCanvas.SetActive (false);
-		// adsTemp holds the starting 150, so each refuel restores the full amount.
-		timeLeft = adsTemp;
+		// Each refuel restores the full starting amount.
+		timeLeft = fullTank;
 		AudioListener.volume = 1;
 	}
 
